@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="MessageHandler.ashx.cs" Class="MessagingServer.MessageHandler" %>
