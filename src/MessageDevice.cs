@@ -51,6 +51,7 @@ namespace MessagingServer
         private UInt32 port;
         private string[] phoneList;
         private static bool isConnect = false;
+        public static readonly object SyncRoot = new object();
 
 
         private MessageDevice()

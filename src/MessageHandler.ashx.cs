@@ -21,30 +21,33 @@ namespace MessagingServer
             if (pst != null && pst["text"] != null)
             {
                 string info = pst["text"];
-                if (MessageDevice.Instance().Connect())
+                lock (MessageDevice.SyncRoot)
                 {
-                    MessageDevice.Instance().SendMessage(info);
-                    MessageDevice.Instance().Disconnect();
-                }
-                else
-                {
-                    bool sent = false;
-                    for (int i = 0; i < waitCount; i++)
+                    if (MessageDevice.Instance().Connect())
                     {
-                        Log.Instance().Info("连接失败，尝试重新连接" + (i + 1));
-                        System.Threading.Thread.Sleep(1000);
-                        if (MessageDevice.Instance().Connect())
-                        {
-                            MessageDevice.Instance().SendMessage(info);
-                            MessageDevice.Instance().Disconnect();
-                            sent = true;
-                            break;
-                        }
+                        MessageDevice.Instance().SendMessage(info);
+                        MessageDevice.Instance().Disconnect();
                     }
-
-                    if (!sent)
+                    else
                     {
-                        Log.Instance().Info("发送失败，消息：" + info);
+                        bool sent = false;
+                        for (int i = 0; i < waitCount; i++)
+                        {
+                            Log.Instance().Info("连接失败，尝试重新连接" + (i + 1));
+                            System.Threading.Thread.Sleep(1000);
+                            if (MessageDevice.Instance().Connect())
+                            {
+                                MessageDevice.Instance().SendMessage(info);
+                                MessageDevice.Instance().Disconnect();
+                                sent = true;
+                                break;
+                            }
+                        }
+
+                        if (!sent)
+                        {
+                            Log.Instance().Info("发送失败，消息：" + info);
+                        }
                     }
                 }
             }

@@ -13,11 +13,14 @@ namespace MessagingServer
         protected void Page_Load(object sender, EventArgs e)
         {
             MessageDevice md = MessageDevice.Instance();
-            bool status = md.Connect();
-            lbl.Text = status ? "连接测试成功" : "测试连接失败";
-            if (status)
+            lock (MessageDevice.SyncRoot)
             {
-                md.Disconnect();
+                bool status = md.Connect();
+                lbl.Text = status ? "连接测试成功" : "测试连接失败";
+                if (status)
+                {
+                    md.Disconnect();
+                }
             }
         }
     }
