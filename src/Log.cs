@@ -26,9 +26,10 @@ namespace MessagingServer
             try
             {
                 string path = @"c:\log\log.txt";
-                StreamWriter sw = new StreamWriter(path, true);
-                sw.WriteLine(string.Format(infoFormat,DateTime.Now.ToShortDateString(),DateTime.Now.ToLongTimeString(),info));
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(path, true))
+                {
+                    sw.WriteLine(string.Format(infoFormat,DateTime.Now.ToShortDateString(),DateTime.Now.ToLongTimeString(),info));
+                }
             }
             catch
             {
