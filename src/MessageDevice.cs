@@ -82,10 +82,10 @@ namespace MessagingServer
 
         public bool Connect()
         {
-            string use = "";
+            string mobileType = "";
             string copyRight = "";
             string copyRightToCOM = "//上海迅赛信息技术有限公司,网址www.xunsai.com//";
-            UInt32 status = Sms_Connection(copyRightToCOM, this.port, 9600, out use, out copyRight);
+            UInt32 status = Sms_Connection(copyRightToCOM, this.port, 9600, out mobileType, out copyRight);
             return status == 1;
         }
 
